@@ -33,4 +33,12 @@ public class TorchAnimation : MonoBehaviour {
 		}
 		
 	}
+
+	void EndTorch(){
+		animation.Stop(flameAnimationName);
+	}
+
+	void StartTorch(){
+		animation.Play(flameAnimationName);
+	}
 }

@@ -1,0 +1,5 @@
+namespace Blocksters.Terrain.chunk {
+	public interface IWorld {
+		Block this[int x, int y, int z] { get; }
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using Blocksters.Terrain.chunk;
+
+public class TerrainLoader : MonoBehaviour {
+	public IWorld world = new World();
+}

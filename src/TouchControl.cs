@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TouchControl : MonoBehaviour {
+	public bool tiltRotation;
+	public bool joyRotation;
+}
