@@ -6,7 +6,7 @@ using Blocksters.Terrain.chunk;
 /// would load it; the clips are blank placeholders. The example plays it, and so do the tests.
 /// </summary>
 public class GameScene {
-	public GameObject player, playerCamera, inventoryWindow, mogaWindow, crosshair, gun, bow, torch, hand, pickaxe;
+	public GameObject player, playerCamera, inventoryWindow, mogaWindow, crosshair, gun, bow, torch, hand;
 	public GameObject suit, suitModel, fuelCounter, summonTool, useButton, scrollPanel, mob;
 	public GameObject ambience, morning, underwater, splash;
 	public GameSettings settings;
@@ -24,11 +24,8 @@ public class GameScene {
 	public AudioSource walkSource;
 	public PlayerSoundController sounds;
 	public Digger digger;
-	public SubmarineTool diver;
 	public Summoner summoner;
 	public UIDraggablePanel panel;
-	public World world;
-	public BlockType grass, stone, ice;
 
 	public GameScene() {
 		settings = Make("Settings", "Settings").AddComponent<GameSettings>();
@@ -109,16 +106,16 @@ public class GameScene {
 		placeAnimation.placeAnimationName = new string[] { "Place1", "Place2" };
 		placeAnimation.digAnimationName = new string[] { "Dig1", "Dig2" };
 		placeAnimation.idleAnimationName = "HandIdle";
-		pickaxe = Make("Pickaxe");
+		GameObject pickaxe = Make("Pickaxe");
 		digger = pickaxe.AddComponent<Digger>();
 		placeAnimation.AssignDigger(pickaxe);
 
 		GameObject terrain = Make("Terrain");
 		TerrainLoader loader = terrain.AddComponent<TerrainLoader>();
-		world = (World)loader.world;
-		grass = new BlockType { solid = true, diggable = true, digSound = BlockType.DigSound.plant };
-		stone = new BlockType { solid = true, diggable = true, digSound = BlockType.DigSound.stone };
-		ice = new BlockType { solid = true, diggable = true, digSound = BlockType.DigSound.ice };
+		World world = (World)loader.world;
+		BlockType grass = new BlockType { solid = true, diggable = true, digSound = BlockType.DigSound.plant };
+		BlockType stone = new BlockType { solid = true, diggable = true, digSound = BlockType.DigSound.stone };
+		BlockType ice = new BlockType { solid = true, diggable = true, digSound = BlockType.DigSound.ice };
 		// Going forward from the player: two of grass, two of stone, one of ice, then open air.
 		BlockType[] row = { grass, grass, stone, stone, ice };
 		for (int z = 0; z < row.Length; z++)
@@ -127,9 +124,9 @@ public class GameScene {
 		ambience = Source("Ambience", false);
 		morning = Source("Morning", false);
 		underwater = Source("Underwater", true);
-		underwater.audio.clip = Clip("UnderwaterLoop", 10);
+		underwater.audio.clip = new AudioClip("UnderwaterLoop", 10);
 		splash = Source("Splash", false);
-		splash.audio.clip = Clip("Splash", 1);
+		splash.audio.clip = new AudioClip("Splash", 1);
 		sounds = player.AddComponent<PlayerSoundController>();
 		sounds.terrain = loader;
 		sounds.motor = motor;
@@ -138,11 +135,11 @@ public class GameScene {
 			grassStep = Clips("GrassStep1", "GrassStep2"), dirtStep = Clips("DirtStep"), stoneStep = Clips("StoneStep1", "StoneStep2"),
 			sandStep = Clips("SandStep"), woodStep = Clips("WoodStep"), snowStep = Clips("SnowStep"), glassStep = Clips("GlassStep"),
 			iceStep = Clips(), ironStep = Clips("IronStep"), climbStep = Clips("LadderStep") };
-		sounds.jumpSound = Clip("Jump", 0.5f);
+		sounds.jumpSound = new AudioClip("Jump", 0.5f);
 		sounds.walkSoundsSource = walkSource;
-		sounds.backgroundSounds = new AudioClip[] { Clip("Wind", 60), Clip("Birds", 60) };
+		sounds.backgroundSounds = new AudioClip[] { new AudioClip("Wind", 60), new AudioClip("Birds", 60) };
 		sounds.backgroundSoundsSource = ambience;
-		sounds.morningSounds = new AudioClip[] { Clip("Rooster", 3) };
+		sounds.morningSounds = new AudioClip[] { new AudioClip("Rooster", 3) };
 		sounds.morningSoundsSource = morning;
 		sounds.waterSoundsSource = underwater;
 		sounds.waterSplashSoundSource = splash;
@@ -155,9 +152,9 @@ public class GameScene {
 		fuelLabel = fuelCounter.AddComponent<UILabel>();
 		fuelCounter.active = false;
 		AudioSource engine = suit.AddComponent<AudioSource>();
-		engine.clip = Clip("Propeller", 2);
+		engine.clip = new AudioClip("Propeller", 2);
 		engine.loop = true;
-		diver = suit.AddComponent<SubmarineTool>();
+		SubmarineTool diver = suit.AddComponent<SubmarineTool>();
 		diver.breath = breath;
 		diver.gravity = 0.25f;
 		diver.coalEvery = 10;
@@ -169,15 +166,11 @@ public class GameScene {
 
 		GameObject summonerObject = Make("Summoner");
 		summonTool = Make("SummonStaff");
-		Make("StaffGlow", null, summonTool);
 		useButton = Make("UseButton");
-		summonTool.SetActiveRecursively(false);
-		useButton.active = false;
+		summonTool.active = useButton.active = false;
 		summoner = summonerObject.AddComponent<Summoner>();
 		summoner.tool = summonTool;
 		summoner.useButton = useButton;
-		summoner.player = player.transform;
-		summoner.equipment = inventoryObject.AddComponent<InvEquipment>();
 		summoner.enabled = false;
 
 		noticeLabel = Make("NoticeLabel").AddComponent<UILabel>();
@@ -190,7 +183,7 @@ public class GameScene {
 		scrollPanel.active = false;
 
 		mob = Source("Cow", false);
-		mob.AddComponent<MobsSoundController>().sounds = new AudioClip[] { Clip("Moo", 2), Clip("Moo2", 2) };
+		mob.AddComponent<MobsSoundController>().sounds = new AudioClip[] { new AudioClip("Moo", 2), new AudioClip("Moo2", 2) };
 	}
 
 	static GameObject Make(string name, string tag = null, GameObject parent = null) {
@@ -208,14 +201,10 @@ public class GameScene {
 		return o;
 	}
 
-	static AudioClip Clip(string name, float length) {
-		return new AudioClip(name, length);
-	}
-
 	static AudioClip[] Clips(params string[] names) {
 		AudioClip[] clips = new AudioClip[names.Length];
 		for (int i = 0; i < names.Length; i++)
-			clips[i] = Clip(names[i], 0.25f);
+			clips[i] = new AudioClip(names[i], 0.25f);
 		return clips;
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -12,30 +11,22 @@ GameScene s = new GameScene();
 string[] handClips = { "Place1", "Place2", "Dig1", "Dig2", "HandIdle" };
 string[] torchClips = { "Flame", "TorchWalk", "TorchIdle" };
 Func<bool, string> onOff = on => on ? "on" : "off";
-Func<GameObject, string> heard = o => o.audio.isPlaying ? o.audio.clip.name : "silent";
-Func<string>[] watches = {
-	() => "crosshair: " + (s.crosshair.active ? "shown" : "hidden"),
-	() => "MOGA window: " + (s.mogaWindow.active ? "open, sprite " + s.mogaSprite.spriteName + ", \"" + s.mogaLabel.text + "\"" : "closed"),
-	() => "settings sprite: " + s.settingsSprite.spriteName,
+Func<GameObject, string> shown = o => o.active ? "shown" : "hidden";
+GameObject[] sources = { s.mob, s.ambience, s.morning, s.splash, s.underwater, s.suit };
+Func<string>[] watches = sources.Select(o => (Func<string>)(() => o.name + " sound: " + (o.audio.isPlaying ? o.audio.clip.name : "silent"))).Concat(new Func<string>[] {
+	() => "crosshair: " + shown(s.crosshair),
+	() => "MOGA window: " + (s.mogaWindow.active ? "open" : "closed") + ", sprites " + s.mogaSprite.spriteName + "/" + s.settingsSprite.spriteName + ", label \"" + s.mogaLabel.text + "\"",
 	() => "touch buttons: " + s.jumpButton.color,
 	() => "MOGA look " + onOff(s.mogaLook.enabled) + ", MOGA input " + onOff(s.mogaInput.enabled) + ", touch look " + onOff(s.touchLook.enabled)
 		+ ", touch control " + onOff(s.touchControl.enabled) + ", tilt " + onOff(s.touchControl.tiltRotation) + ", joystick " + onOff(s.touchControl.joyRotation),
-	() => "inventory window: " + (s.inventoryWindow.active ? "open" : "closed"),
-	() => "steps heard: " + s.walkSource.oneShots.Count + (s.walkSource.oneShots.Count > 0 ? ", the last " + s.walkSource.oneShots.Last().name : ""),
+	() => "steps heard: " + s.walkSource.oneShots.Count + ", the last " + s.walkSource.oneShots.LastOrDefault()?.name,
 	() => "hand plays: " + string.Join(", ", handClips.Where(s.hand.animation.IsPlaying)),
 	() => "torch plays: " + string.Join(", ", torchClips.Where(s.torch.animation.IsPlaying)),
-	() => "cow: " + heard(s.mob),
-	() => "background: " + heard(s.ambience),
-	() => "morning: " + heard(s.morning),
-	() => "splash: " + heard(s.splash),
-	() => "underwater loop: " + heard(s.underwater),
-	() => "swimming: " + onOff(s.motor.swimming.swimming) + ", sinks at " + s.motor.swimming.gravity + "/s",
-	() => "diving suit: " + (s.suitModel.active ? "worn" : "off") + ", propeller " + heard(s.suit) + ", breath change " + s.breath.airBreathAdj + "/s",
-	() => "fuel counter: " + (s.fuelCounter.active ? s.fuelLabel.text : "hidden"),
-	() => "use button: " + (s.useButton.active ? "shown" : "hidden") + ", staff " + (s.summonTool.active ? "shown" : "hidden"),
-	() => "notice: " + s.noticeLabel.text,
+	() => "swimming " + onOff(s.motor.swimming.swimming) + ", sinking at " + s.motor.swimming.gravity + "/s, breath change " + s.breath.airBreathAdj + "/s",
+	() => "diving suit " + shown(s.suitModel) + ", fuel counter " + (s.fuelCounter.active ? s.fuelLabel.text : "hidden"),
+	() => "use button " + shown(s.useButton) + ", staff " + shown(s.summonTool) + ", notice \"" + s.noticeLabel.text + "\"",
 	() => "scroll panel: " + (s.scrollPanel.active ? "open, scrollbar at " + s.panel.scrollValue : "closed"),
-};
+}).ToArray();
 string[] seen = new string[watches.Length];
 
 void Say(string line) {
@@ -86,6 +77,7 @@ Say("-- the inventory window opens with both sticks held");
 s.moga.SetAxis(1, -1);
 s.inventoryWindow.active = true;
 Play(1);
+Say("inventory window open:");
 ShowPlace();
 s.inventoryWindow.active = false;
 s.moga.SetAxis(1, 0);

@@ -127,12 +127,7 @@ public class Transform : Component {
 }
 
 public class Camera : Behaviour {
-	public static Camera mainCamera {
-		get {
-			GameObject o = GameObject.FindWithTag("MainCamera");
-			return o == null ? null : o.GetComponent<Camera>();
-		}
-	}
+	public static Camera mainCamera { get { return GameObject.FindWithTag("MainCamera").GetComponent<Camera>(); } }
 }
 
 public class AudioClip : Object {
@@ -155,7 +150,7 @@ public class AudioSource : Behaviour {
 	}
 }
 
-public enum WrapMode { Default, Once, Loop, PingPong }
+public enum WrapMode { Loop, PingPong }
 
 public class AnimationState {
 	public int layer;
