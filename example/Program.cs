@@ -106,6 +106,12 @@ for (int i = 0; i < 10; i++) {
 Say("-- the MOGA is unplugged (the saved rotation scheme is the joystick)");
 s.moga.Unplug();
 Play(1);
+Say("-- MOGA keys hidden in the settings, a MOGA Pocket is plugged in and out");
+s.mogaCheck.gameObject.SendMessage("ShowKeys", false);
+s.moga.PlugIn(0);
+Play(0.5f);
+s.moga.Unplug();
+Play(0.5f);
 
 Say("-- digging, then placing a block");
 s.digger.percentage = 0.5f;
