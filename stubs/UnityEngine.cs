@@ -97,10 +97,11 @@ public class GameObject : Object {
 
 	public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 	public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-		List<MonoBehaviour> receivers = components.OfType<MonoBehaviour>().Where(m => Engine.Method(m, methodName) != null).ToList();
-		if (receivers.Count == 0 && options == SendMessageOptions.RequireReceiver)
+		bool received = false;
+		foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList())
+			received |= Engine.Call(m, methodName, value);
+		if (!received && options == SendMessageOptions.RequireReceiver)
 			throw new MissingMethodException(name, methodName);
-		foreach (MonoBehaviour m in receivers) Engine.Call(m, methodName, value);
 	}
 
 	public void BroadcastMessage(string methodName, SendMessageOptions options) {
@@ -368,12 +369,14 @@ public static class Engine {
 		return target.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 	}
 
-	// Calls the method of that name whatever its access, and runs it as a coroutine where it is one.
-	internal static void Call(MonoBehaviour m, string name, object value = null) {
+	// Calls the method of that name whatever its access, and runs it as a coroutine where it is one;
+	// false where there is none.
+	internal static bool Call(MonoBehaviour m, string name, object value = null) {
 		MethodInfo method = Method(m, name);
-		if (method == null) return;
+		if (method == null) return false;
 		object result = method.Invoke(m, method.GetParameters().Length == 0 ? null : new[] { value });
 		if (result is IEnumerator) m.StartCoroutine((IEnumerator)result);
+		return true;
 	}
 }
 
