@@ -17,10 +17,12 @@ public class MOGAInput : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// While the inventory window is open, no move or jump input is sent at all, so the motor
-		// keeps whatever it last received.
-		if(inventory.isWindowOpen())
+		// While the inventory window is open, the motor gets no move and no jump.
+		if(inventory.isWindowOpen()){
+			motor.SetInputMoveDirection("Moga",Vector3.zero);
+			motor.SetInputJump(false);
 			return;
+		}
 
 		// The second axis is negated to get the forward sign. Zero input skips the shaping below
 		// and passes a zero vector through, which avoids dividing by zero.

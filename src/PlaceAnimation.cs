@@ -6,6 +6,7 @@ public class PlaceAnimation : MonoBehaviour {
 	public string[] digAnimationName;
 	public string idleAnimationName;
 	public Digger digger;	
+	string digAnimation = "";
 	
 	void Start(){
 		// Layer -1 puts idle below the place and dig clips, so those take over when they
@@ -23,12 +24,14 @@ public class PlaceAnimation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs every frame and picks a new random dig clip each time; the 0.01 threshold stops tiny
-	/// dig progress from triggering the dig animation.
+	/// Picks a random dig clip only when the last one is no longer playing; the 0.01 threshold
+	/// stops tiny dig progress from triggering the dig animation.
 	/// </summary>
 	void Update(){
 		if(digger != null && digger.percentage > 0.01f){
-			animation.CrossFade(digAnimationName[Random.Range(0,digAnimationName.Length)],0.1f);
+			if(!animation.IsPlaying(digAnimation))
+				digAnimation = digAnimationName[Random.Range(0,digAnimationName.Length)];
+			animation.CrossFade(digAnimation,0.1f);
 		}
 		else{
 			animation.CrossFade(idleAnimationName,0.3f);

@@ -41,10 +41,11 @@ public class SubmarineTool : MonoBehaviour {
 	}
 
 	void OnEnable(){
-		StartCoroutine(Enable());
+		StartCoroutine(EnableSuit());
 	}
 
-	IEnumerator Enable(){
+	// Not named Enable: a Summoner sends that message after the activation has already started this.
+	IEnumerator EnableSuit(){
 		// Waits a frame before looking up tagged objects, so they exist by the time this runs
 		// after an enable.
 		yield return new WaitForEndOfFrame();
@@ -81,7 +82,7 @@ public class SubmarineTool : MonoBehaviour {
 			audioSource.Stop ();
 
 
-		// Null checks cover a disable that happens before Enable has run. In that case prevGravity
+		// Null checks cover a disable that happens before EnableSuit has run. In that case prevGravity
 		// and prevBreath may still be at their defaults.
 		if(motor != null)
 			motor.swimming.gravity = prevGravity;

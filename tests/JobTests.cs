@@ -139,7 +139,9 @@ public class JobTests : SceneTest {
 		shovel.AddComponent<Digger>().percentage = 0.5f;
 		s.hand.GetComponent<PlaceAnimation>().AssignDigger(shovel);
 		Engine.Frame(0.25f);
-		Assert.True(hand.IsPlaying("Dig1") || hand.IsPlaying("Dig2"));
+		string dig = hand.IsPlaying("Dig1") ? "Dig1" : "Dig2";
+		Run(2);
+		Assert.True(hand.IsPlaying(dig));
 	}
 
 	[Fact]
@@ -161,7 +163,8 @@ public class JobTests : SceneTest {
 	[Fact]
 	public void DivingSuitDrivesOnFuel() {
 		s.player.SendMessage("OnEnterWater");
-		s.suit.active = true;
+		s.summoner.tool = s.suit;
+		s.summoner.enabled = true;
 		Engine.Frame(0.25f);
 		Assert.Equal("Fuel: [00FF00]2", s.fuelLabel.text);
 		Assert.Equal(100, s.breath.airBreathAdj);

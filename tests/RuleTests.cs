@@ -47,7 +47,7 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
-	public void StickIsSquaredTurnedByTheCameraAndHeldWhileTheInventoryIsOpen() {
+	public void StickIsSquaredTurnedByTheCameraAndStopsWhileTheInventoryIsOpen() {
 		s.moga.PlugIn(1);
 		s.mogaLook.enabled = false;
 		s.playerCamera.transform.localEulerAngles = new Vector3(0, 90, 0);
@@ -57,9 +57,8 @@ public class RuleTests : SceneTest {
 		Assert.Equal(0.25f, move.x, 4);
 		Assert.Equal(0, move.z, 4);
 		s.inventoryWindow.active = true;
-		s.moga.SetAxis(1, 0);
 		Engine.Frame(0.25f);
-		Assert.Equal(move, s.motor.GetDirection());
+		Assert.Equal(Vector3.zero, s.motor.GetDirection());
 	}
 
 	[Fact]
