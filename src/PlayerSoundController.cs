@@ -51,37 +51,37 @@ public class PlayerSoundController : MonoBehaviour {
 			int z = Mathf.FloorToInt( position.z );
 			// Reads the block just under the player's feet, using the floored position. At y 10.4
 			// that is block 9.
-			Blocksters.Terrain.chunk.BlockType a = world[x , y - 1 , z ].type;
+			Blocksters.Terrain.chunk.BlockType blockType = world[x , y - 1 , z ].type;
 				
 			if(settings.enableSound && motor.grounded){
 				// Each sound type has its own check, and one with no clips stays silent instead of
 				// throwing on an empty array.
-				if(a.solid || a.diggable){
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.plant && walkSounds.grassStep.Length > 0){
+				if(blockType.solid || blockType.diggable){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.plant && walkSounds.grassStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.grassStep[Random.Range(0,walkSounds.grassStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.ground && walkSounds.dirtStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.ground && walkSounds.dirtStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.dirtStep[Random.Range(0,walkSounds.dirtStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.stone && walkSounds.stoneStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.stone && walkSounds.stoneStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.stoneStep[Random.Range(0,walkSounds.stoneStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.sand && walkSounds.sandStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.sand && walkSounds.sandStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.sandStep[Random.Range(0,walkSounds.sandStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.wood && walkSounds.woodStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.wood && walkSounds.woodStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.woodStep[Random.Range(0,walkSounds.woodStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.snow && walkSounds.snowStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.snow && walkSounds.snowStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.snowStep[Random.Range(0,walkSounds.snowStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.glass && walkSounds.glassStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.glass && walkSounds.glassStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.glassStep[Random.Range(0,walkSounds.glassStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.ice   && walkSounds.iceStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.ice   && walkSounds.iceStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.iceStep[Random.Range(0,walkSounds.iceStep.Length)]);
 					} 
-					if (a.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.iron && walkSounds.ironStep.Length > 0){
+					if (blockType.digSound  == Blocksters.Terrain.chunk.BlockType.DigSound.iron && walkSounds.ironStep.Length > 0){
 						walkSoundsSource.PlayOneShot(walkSounds.ironStep[Random.Range(0,walkSounds.ironStep.Length)]);
 					} 
 				}
