@@ -6,12 +6,12 @@ public class Pause : MonoBehaviour {
 	/// Only turns TouchControl on or off on this same object; other input components keep running.
 	/// </summary>
 	void PauseGame(){
-		TouchControl pj = gameObject.GetComponent<TouchControl>();
-		pj.enabled = false;
+		TouchControl touchControl = gameObject.GetComponent<TouchControl>();
+		touchControl.enabled = false;
 	}
 	
 	void ResumeGame(){
-		TouchControl pj = gameObject.GetComponent<TouchControl>();
-		pj.enabled = true;
+		TouchControl touchControl = gameObject.GetComponent<TouchControl>();
+		touchControl.enabled = true;
 	}
 }
